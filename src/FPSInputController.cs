@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class FPSInputController : MonoBehaviour {
+	public static bool firstFire;
+}

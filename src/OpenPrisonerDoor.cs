@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class OpenPrisonerDoor : MonoBehaviour {
+	public static bool RefugeesFree;
+}

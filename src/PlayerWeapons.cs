@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PlayerWeapons : MonoBehaviour {
+	public int currentWeapon;
+	public GameObject[] weaponOrder;
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class SelectionLevel : MonoBehaviour {
+	public static int imageCount;
+}

@@ -1,0 +1,31 @@
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The engine stand-in's state is static, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class JobTests
+{
+	public JobTests () {
+		Engine.Reset();
+		Console.SetError(new StringWriter());
+	}
+
+	static void Frames (int n) { for (int i = 0; i < n; i++) Engine.Step(); }
+
+	[Fact]
+	public void L2_levelGlowBlinksEveryThreeQuarterSeconds () {
+		var glow = new GameObject("glow");
+		var image = glow.AddComponent<Image>();
+		glow.AddComponent<levelGlow>();
+		Frames(45);
+		Assert.True(image.enabled);
+		Frames(1);
+		Assert.False(image.enabled);
+		Frames(45);
+		Assert.True(image.enabled);
+	}
+}
