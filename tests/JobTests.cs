@@ -12,15 +12,15 @@ public class JobTests
 	public JobTests () {
 		Engine.Reset();
 		Console.SetError(new StringWriter());
+		Host.Register();
 	}
 
 	static void Frames (int n) { for (int i = 0; i < n; i++) Engine.Step(); }
 
 	[Fact]
 	public void L2_levelGlowBlinksEveryThreeQuarterSeconds () {
-		var glow = new GameObject("glow");
-		var image = glow.AddComponent<Image>();
-		glow.AddComponent<levelGlow>();
+		Host.Load("LevelSelectionMapNew");
+		var image = GameObject.Find("LevelGlow").GetComponent<Image>();
 		Frames(45);
 		Assert.True(image.enabled);
 		Frames(1);
