@@ -303,6 +303,7 @@ public class GameController_TLC2 : MonoBehaviour {
 		// Level 5 uses the same toggle, but it is blocked once level5MC_GO is active.
 		if (Application.loadedLevelName != "Level5_TLC") {
 			isPaused = !isPaused;
+			GameController.isPause = isPaused;
 			pausedPanel.SetActive (isPaused);
 			GamePlayBtnPanel.SetActive (!isPaused);
 			joystickGO.SetActive (!isPaused);
@@ -337,6 +338,7 @@ public class GameController_TLC2 : MonoBehaviour {
 		} else {
 			if (!level5MC_GO.activeInHierarchy) {
 				isPaused = !isPaused;
+				GameController.isPause = isPaused;
 				pausedPanel.SetActive (isPaused);
 				GamePlayBtnPanel.SetActive (!isPaused);
 				joystickGO.SetActive (!isPaused);

@@ -193,9 +193,9 @@ public class GamePlayHelp : MonoBehaviour {
 			if((fireRect).Contains(Input.GetTouch(i).position) && Input.touchCount>0)
 			{
 				fireDone = true;
-				// Completing the fire step writes "FirstTime", while the game controller checks
-				// "FirstTimeInstall".
-				PlayerPrefs.SetString("FirstTime","False");
+				// Completing the fire step writes "FirstTimeInstall", the key the game controllers
+				// check before showing the help.
+				PlayerPrefs.SetString("FirstTimeInstall","False");
 				gameResume();
 			}
 		}

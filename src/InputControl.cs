@@ -489,7 +489,6 @@ public class InputControl : MonoBehaviour
 				joyStick.SetActive(true);
 				GC_GO.enabled = false;
 				SM_GO.enabled = true;
-				UpdateTouch();
 			}
 			else if(!PlayWithTouchControls && PlayWithGamepad)
 			{

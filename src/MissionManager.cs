@@ -394,6 +394,7 @@ public class MissionManager : MonoBehaviour {
 			print ("Here!");
 
 			isPaused = !isPaused;
+			GameController.isPause = isPaused;
 			pausedPanel.SetActive(isPaused);
 			GamePlayBtnPanel.SetActive(!isPaused);
 			joystickGO.SetActive(!isPaused);
@@ -429,6 +430,7 @@ public class MissionManager : MonoBehaviour {
 		} else if(level5MC_GO.activeInHierarchy==false) {
 
 			isPaused = !isPaused;
+			GameController.isPause = isPaused;
 			pausedPanel.SetActive(isPaused);
 			GamePlayBtnPanel.SetActive(!isPaused);
 			joystickGO.SetActive(!isPaused);

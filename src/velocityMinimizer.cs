@@ -8,8 +8,8 @@ public class velocityMinimizer : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// velocity returns a copy, so normalizing it leaves the Rigidbody's speed unchanged.
-		GetComponent<Rigidbody>().velocity.Normalize();
+		// velocity returns a copy, so the normalized velocity is assigned back.
+		GetComponent<Rigidbody>().velocity = GetComponent<Rigidbody>().velocity.normalized;
 	}
 	
 	/// <summary>
