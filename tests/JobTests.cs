@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -238,8 +237,7 @@ public class JobTests : Play
 		Assert.NotSame(first, Get<GameController_TLC2>());
 		Scene("Level1_TLC");
 		foreach (var next in new[] { "Level2_TLC", "Level3_TLC", "Level4_TLC", "Level5_TLC", "Level_TLC_1" }) {
-			if (next.StartsWith("Level_")) Get<GameController_TLC2>().NextClicked();
-			else Get<GameController_TLC2>().NextClicked();
+			Get<GameController_TLC2>().NextClicked();
 			Frames(1);
 			Assert.Equal(next, Application.loadedLevelName);
 		}
@@ -309,7 +307,7 @@ public class JobTests : Play
 		Get<MissionManager>().RestartClicked();
 		Frames(1);
 		Assert.Equal("Level_TLC_1", Application.loadedLevelName);
-		Mission("Level_TLC_1", 0).transform.position = Vector3.zero;
+		Mission("Level_TLC_1", 0);
 		Obj("Player").transform.position = new Vector3(0, 0, 98);
 		Seconds(1.1f);
 		Assert.True(On("missionClearPanel"));
