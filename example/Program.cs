@@ -139,6 +139,7 @@ public static class Host
 		if (w[0] == "call") { type.GetMethod(name, all).Invoke(target, null); return; }
 		var field = type.GetField(name, all);
 		var property = field == null ? type.GetProperty(name, all) : null;
+		if (field == null && property == null) throw new ArgumentException("no member " + w[1]);
 		if (w[0] == "get") {
 			var value = field != null ? field.GetValue(target) : property.GetValue(target);
 			Console.WriteLine(w[1] + " = " + (value is Object ? ((Object)value).name : value));

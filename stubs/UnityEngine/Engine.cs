@@ -33,7 +33,7 @@ namespace UnityEngine
 		// One frame: Start, due Invokes, Update, OnGUI, due Destroys, then a pending scene load.
 		public static void Step () {
 			time += Time.deltaTime;
-			foreach (var b in Live()) if (!b.started) { b.started = true; Call(b, "Start"); }
+			foreach (var b in Live()) if (!b.started && IsLive(b)) { b.started = true; Call(b, "Start"); }
 			foreach (var i in invokes.ToArray())
 				if (i.due <= time + 1e-6 || i.b.destroyed) { invokes.Remove(i); if (!i.b.destroyed) Call(i.b, i.method); }
 			foreach (var b in Live()) if (IsLive(b)) Call(b, "Update");

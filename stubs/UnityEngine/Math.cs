@@ -26,6 +26,7 @@ namespace UnityEngine
 			}
 		}
 		public void Normalize () { this = normalized; }
+		public override string ToString () { return "(" + x.ToString("F1") + ", " + y.ToString("F1") + ", " + z.ToString("F1") + ")"; }
 
 		public static float Distance (Vector3 a, Vector3 b) { return (float)Math.Sqrt((a - b).sqrMagnitude); }
 		public static Vector3 MoveTowards (Vector3 current, Vector3 target, float maxDistanceDelta) {
