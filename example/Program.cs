@@ -14,7 +14,7 @@ public static class Host
 	// The objects that a scene shows from its start; every other wired object starts inactive.
 	static readonly string[] shown = { "GamePlayBtnPanel", "sitBtnGO", "healthBarBG", "healthBarFG", "distanceText", "ArrowHead",
 		"joystickGO", "prisoner", "finalDestination", "secondCrossHair", "BombTimer", "bombBeep", "typingSoundGO", "colorChangingGOs",
-		"NormalCanvas", "loadingTex", "joyStick", "joystcikBaseChild" };
+		"NormalCanvas", "loadingTex", "joyStick", "joystcikBaseChild", "txt_ammo", "OfftheseThings", "lockedImageGO", "turnTheseOff" };
 	const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance;
 
 	public static void Main () {
@@ -56,6 +56,7 @@ public static class Host
 			Spawn("Player", typeof(FPSPlayer), typeof(InputControl), typeof(AudioSource), typeof(FPSInputController));
 			new GameObject("Weapons").AddComponent<PlayerWeapons>().weaponOrder = Enumerable.Range(0, 10).Select(i => Spawn("weapon" + i, typeof(WeaponBehavior))).ToArray();
 			Spawn("PlayerMovementSound", typeof(AudioSource));
+			Spawn("FPSCameraGO", typeof(AutoFireController));
 			if (scene.StartsWith("Level_TLC")) Spawn("MissionManager", typeof(AudioSource), typeof(MissionManager));
 			else Spawn("GameController", typeof(AudioSource), typeof(GameController_TLC2));
 		}
@@ -108,14 +109,14 @@ public static class Host
 
 	static void Run (string[] w) {
 		switch (w[0]) {
-		case "load": Load(string.Join(" ", w.Skip(1))); break;
+		case "load": Load(string.Join(" ", w.Skip(1))); Engine.Step(); break;
 		case "frames": Frames(int.Parse(w[1])); break;
 		case "wait": Frames((int)Math.Round(float.Parse(w[1]) * 60)); break;
 		case "key": Engine.down.Add(Key(w[1])); Engine.up.Add(Key(w[1])); break;
 		case "hold": Engine.held.Add(Key(w[1])); Engine.down.Add(Key(w[1])); break;
 		case "release": Engine.held.Remove(Key(w[1])); Engine.up.Add(Key(w[1])); break;
-		case "button": if (w[2] == "on") Engine.buttons.Add(w[1]); else Engine.buttons.Remove(w[1]); break;
-		case "axis": Engine.axes[w[1]] = float.Parse(w[2]); break;
+		case "button": if (w[^1] == "on") Engine.buttons.Add(Between(w)); else Engine.buttons.Remove(Between(w)); break;
+		case "axis": Engine.axes[Between(w)] = float.Parse(w[^1]); break;
 		case "accel": Engine.acceleration = Vector(w[1], w[2], w[3]); break;
 		case "touch": Engine.touches.Add(new Touch { fingerId = int.Parse(w[1]), position = new Vector2(float.Parse(w[2]), float.Parse(w[3])), phase = Enum.Parse<TouchPhase>(w[4]) }); break;
 		case "click": Engine.click = new Vector2(float.Parse(w[1]), float.Parse(w[2])); break;
@@ -136,7 +137,11 @@ public static class Host
 		var type = TypeNamed(w[1].Remove(dot));
 		string name = w[1].Substring(dot + 1);
 		object target = Engine.objects.Select(o => o.GetComponent(type)).FirstOrDefault(c => c != null);
-		if (w[0] == "call") { type.GetMethod(name, all).Invoke(target, null); return; }
+		if (w[0] == "call") {
+			var method = type.GetMethod(name, all);
+			method.Invoke(target, w.Length > 2 ? new[] { Value(method.GetParameters()[0].ParameterType, w[2]) } : null);
+			return;
+		}
 		var field = type.GetField(name, all);
 		var property = field == null ? type.GetProperty(name, all) : null;
 		if (field == null && property == null) throw new ArgumentException("no member " + w[1]);
@@ -161,9 +166,12 @@ public static class Host
 		Console.WriteLine("scene " + Application.loadedLevelName + ", timeScale " + Time.timeScale);
 		foreach (var o in Engine.objects.Where(o => !o.transform.parent)) {
 			var image = o.GetComponent<Image>();
+			var renderer = o.GetComponent<Renderer>();
+			var color = renderer ? renderer.material.color : new Color(1, 1, 1, 1);
 			string text = string.Join(" | ", o.transform.GetComponentsInChildren<Text>().Select(t => t.text).Where(t => t != ""));
 			Console.WriteLine("  " + o.name + (o.activeSelf ? " on" : " off") + (text != "" ? " text \"" + text + "\"" : "")
-				+ (image ? " fill " + image.fillAmount + (image.enabled ? "" : " (image hidden)") : ""));
+				+ (image ? " fill " + image.fillAmount + (image.enabled ? "" : " (image hidden)") : "")
+				+ (color.r + color.g + color.b + color.a < 4 ? " colour " + color.r + "," + color.g + "," + color.b + "," + color.a : ""));
 		}
 		foreach (var d in Engine.draws) Console.WriteLine("  gui \"" + d.what + "\" at " + d.rect.x + "," + d.rect.y + " size " + d.rect.width + "x" + d.rect.height);
 		var ads = AdsManager.Instance;
@@ -173,6 +181,8 @@ public static class Host
 
 	static GameObject Named (string name) { return Engine.objects.Find(o => o.name == name) ?? throw new ArgumentException("no object " + name); }
 	static Type TypeNamed (string name) { return typeof(menu).Assembly.GetTypes().FirstOrDefault(t => t.Name == name) ?? throw new ArgumentException("no type " + name); }
+	// The words between the command and its last word: a gamepad button's or axis's name.
+	static string Between (string[] w) { return string.Join(" ", w.Skip(1).SkipLast(1)); }
 	static KeyCode Key (string name) { return Enum.Parse<KeyCode>(name); }
 	static Vector3 Vector (string x, string y, string z) { return new Vector3(float.Parse(x), float.Parse(y), float.Parse(z)); }
 }

@@ -375,6 +375,7 @@ public class GameController_TLC2 : MonoBehaviour {
 	public void RestartClicked()
 	{
 		clickSound ();
+		Time.timeScale = 1; GameController.isPause = false;
 		// LoadLevel reloads the current scene. The ad-hiding calls after it still run in this
 		// frame.
 		Application.LoadLevel(Application.loadedLevel);
@@ -387,6 +388,7 @@ public class GameController_TLC2 : MonoBehaviour {
 	public void MainMenuClicked()
 	{
 		clickSound ();
+		Time.timeScale = 1; GameController.isPause = false;
 		AdsManager.Instance.HideSmallNative ();
 		Application.LoadLevel("LevelSelectionMapNew");
 		if(PlayerPrefs.GetString("AdsFree")=="False" && Application.platform == RuntimePlatform.Android)

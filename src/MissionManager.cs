@@ -466,6 +466,7 @@ public class MissionManager : MonoBehaviour {
 
 	public void RestartClicked() {
 		clickSound();
+		Time.timeScale = 1; GameController.isPause = false;
 		// LoadLevel finishes on the next frame, so the ad hiding below still runs in this scene.
 		Application.LoadLevel(Application.loadedLevel);
 		if (PlayerPrefs.GetString("AdsFree") == "False" && Application.platform == RuntimePlatform.Android) {				
@@ -477,6 +478,7 @@ public class MissionManager : MonoBehaviour {
 	
 	public void MainMenuClicked() {
 		clickSound();
+		Time.timeScale = 1; GameController.isPause = false;
 		Application.LoadLevel("LevelSelectionMapNew");
 		if (PlayerPrefs.GetString("AdsFree") == "False" && Application.platform == RuntimePlatform.Android) {				
 			AdsManager.Instance.HideSmallNative ();

@@ -231,10 +231,12 @@ public class JobTests : Play
 	public void G8_restartMainMenuAndTheNextLevelChain () {
 		Scene("Level2_TLC");
 		var first = Get<GameController_TLC2>();
+		Key(KeyCode.Escape);
 		first.RestartClicked();
 		Frames(1);
 		Assert.Equal("Level2_TLC", Application.loadedLevelName);
 		Assert.NotSame(first, Get<GameController_TLC2>());
+		Assert.True(Time.timeScale == 1 && !GameController.isPause);
 		Scene("Level1_TLC");
 		foreach (var next in new[] { "Level2_TLC", "Level3_TLC", "Level4_TLC", "Level5_TLC", "Level_TLC_1" }) {
 			Get<GameController_TLC2>().NextClicked();
@@ -242,9 +244,11 @@ public class JobTests : Play
 			Assert.Equal(next, Application.loadedLevelName);
 		}
 		Scene("Level3_TLC");
+		Key(KeyCode.Escape);
 		Get<GameController_TLC2>().MainMenuClicked();
 		Frames(1);
 		Assert.Equal("LevelSelectionMapNew", Application.loadedLevelName);
+		Assert.True(Time.timeScale == 1 && !GameController.isPause);
 	}
 
 	[Fact]
@@ -307,6 +311,16 @@ public class JobTests : Play
 		Get<MissionManager>().RestartClicked();
 		Frames(1);
 		Assert.Equal("Level_TLC_1", Application.loadedLevelName);
+		Mission("Level_TLC_2", 1);
+		Key(KeyCode.Escape);
+		Get<MissionManager>().RestartClicked();
+		Frames(1);
+		Assert.True(Time.timeScale == 1 && !GameController.isPause);
+		Key(KeyCode.Escape);
+		Get<MissionManager>().MainMenuClicked();
+		Frames(1);
+		Assert.Equal("LevelSelectionMapNew", Application.loadedLevelName);
+		Assert.True(Time.timeScale == 1 && !GameController.isPause);
 		Mission("Level_TLC_1", 0);
 		Obj("Player").transform.position = new Vector3(0, 0, 98);
 		Seconds(1.1f);
@@ -483,14 +497,14 @@ public class JobTests : Play
 
 	[Fact]
 	public void O5_weaponGuiSwapsDisplaysAndSetsTheAttackDistance () {
-		var camera = Host.Spawn("FPSCameraGO", typeof(AutoFireController)).GetComponent<AutoFireController>();
+		Scene("Level1_TLC");
 		var weapon = Host.Spawn("Sniper", typeof(WeaponGUIactivator));
 		weapon.GetComponent<WeaponGUIactivator>().myAttackDist = 40;
 		weapon.SetActive(false);
 		Obj("turnTheseOff2").SetActive(true);
 		weapon.SetActive(true);
 		Assert.True(!On("turnTheseOff2") && On("turnThisOn"));
-		Assert.Equal(40, camera.weaponAttackDist);
+		Assert.Equal(40, Get<AutoFireController>().weaponAttackDist);
 	}
 
 	[Fact]
