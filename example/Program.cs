@@ -109,7 +109,7 @@ public static class Host
 
 	static void Run (string[] w) {
 		switch (w[0]) {
-		case "load": Load(string.Join(" ", w.Skip(1))); Engine.Step(); break;
+		case "load": Load(string.Join(" ", w.Skip(1))); break;
 		case "frames": Frames(int.Parse(w[1])); break;
 		case "wait": Frames((int)Math.Round(float.Parse(w[1]) * 60)); break;
 		case "key": Engine.down.Add(Key(w[1])); Engine.up.Add(Key(w[1])); break;

@@ -375,7 +375,8 @@ public class GameController_TLC2 : MonoBehaviour {
 	public void RestartClicked()
 	{
 		clickSound ();
-		Time.timeScale = 1; GameController.isPause = false;
+		Time.timeScale = 1;
+		GameController.isPause = false;
 		// LoadLevel reloads the current scene. The ad-hiding calls after it still run in this
 		// frame.
 		Application.LoadLevel(Application.loadedLevel);
@@ -388,7 +389,8 @@ public class GameController_TLC2 : MonoBehaviour {
 	public void MainMenuClicked()
 	{
 		clickSound ();
-		Time.timeScale = 1; GameController.isPause = false;
+		Time.timeScale = 1;
+		GameController.isPause = false;
 		AdsManager.Instance.HideSmallNative ();
 		Application.LoadLevel("LevelSelectionMapNew");
 		if(PlayerPrefs.GetString("AdsFree")=="False" && Application.platform == RuntimePlatform.Android)

@@ -466,7 +466,8 @@ public class MissionManager : MonoBehaviour {
 
 	public void RestartClicked() {
 		clickSound();
-		Time.timeScale = 1; GameController.isPause = false;
+		Time.timeScale = 1;
+		GameController.isPause = false;
 		// LoadLevel finishes on the next frame, so the ad hiding below still runs in this scene.
 		Application.LoadLevel(Application.loadedLevel);
 		if (PlayerPrefs.GetString("AdsFree") == "False" && Application.platform == RuntimePlatform.Android) {				
@@ -478,7 +479,8 @@ public class MissionManager : MonoBehaviour {
 	
 	public void MainMenuClicked() {
 		clickSound();
-		Time.timeScale = 1; GameController.isPause = false;
+		Time.timeScale = 1;
+		GameController.isPause = false;
 		Application.LoadLevel("LevelSelectionMapNew");
 		if (PlayerPrefs.GetString("AdsFree") == "False" && Application.platform == RuntimePlatform.Android) {				
 			AdsManager.Instance.HideSmallNative ();
