@@ -323,10 +323,9 @@ public class InputControl : MonoBehaviour
 						fireHold = false;
 					}
 				}
-				else
+				else if(t.fingerId == fireFingerId)
 				{
-					// Every touch outside fireRect clears fireHold, so with several fingers down
-					// the last one processed in the loop decides.
+					// The fire finger leaving fireRect clears fireHold; other fingers leave it.
 					fireHold = false;
 				}
 
@@ -362,6 +361,10 @@ public class InputControl : MonoBehaviour
 							sprintHold = false;
 						}
 					}
+				}
+				else if(t.fingerId == runFingerId && (t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled))
+				{
+					sprintHold = false;
 				}
 
 				if(standCRect.Contains(pos))

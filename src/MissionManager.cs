@@ -387,9 +387,9 @@ public class MissionManager : MonoBehaviour {
 	
 	public void PauseToggle() {
 
-		// Level5_TLC may only pause while level5MC_GO is inactive; every other scene can always
+		// Level_TLC_5 may only pause while level5MC_GO is inactive; every other scene can always
 		// pause.
-		if (Application.loadedLevelName != "Level5_TLC") {
+		if (Application.loadedLevelName != "Level_TLC_5") {
 
 			print ("Here!");
 

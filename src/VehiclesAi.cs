@@ -44,6 +44,11 @@ public class VehiclesAi : MonoBehaviour {
 			transform.rotation = Quaternion.Slerp (transform.rotation, Quaternion.LookRotation(target.transform.position - transform.position), Time.deltaTime*3);
 			transform.eulerAngles = new Vector3(0,transform.eulerAngles.y,0f);
 		}
+		// A static enemy has no destination to drive to.
+		if(currentDest == null)
+		{
+			return;
+		}
 		// Arrival is only handled once per chosen destination, because the flag is cleared until
 		// the delayed pick sets it again.
 		if(Vector3.Distance (transform.position,currentDest.position) <= patrolPointDist && getInDestSelection)

@@ -255,7 +255,6 @@ public class menu : MonoBehaviour {
 		if(!settingAreOn)
 		{
 			playclickedYes = true;
-			clickSound();
 			FadeInGO.SetActive(true);
 			Invoke ("LoadNextLevel",1f);
 		}

@@ -481,6 +481,9 @@ public class JobTests : Play
 		Assert.InRange(stop, 2.9f, 3.1f);
 		Seconds(1);
 		Assert.Equal(stop, car.transform.position.z);
+		Host.Spawn("Guard", typeof(VehiclesAi), typeof(NavMeshAgent)).GetComponent<VehiclesAi>().isStaticEnemy = true;
+		Frames(1);
+		Assert.DoesNotContain("VehiclesAi.Update", log.ToString());
 	}
 
 	[Fact]

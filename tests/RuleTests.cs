@@ -9,6 +9,7 @@ public class RuleTests : Play
 	[InlineData("Level1_TLC", "cleared")]
 	[InlineData("Level1_TLC", "PauseSensitivitySettingGO")]
 	[InlineData("Level5_TLC", "level5MC_GO")]
+	[InlineData("Level_TLC_5", "level5MC_GO")]
 	[InlineData("Level_TLC_1", "dead")]
 	public void PauseIsRefusedAfterDeathClearingOrOverItsBlockers (string scene, string state) {
 		Scene(scene);
@@ -135,14 +136,19 @@ public class RuleTests : Play
 	}
 
 	[Fact]
-	public void TouchButtonsFlipYAndAnyOtherTouchDropsFire () {
+	public void TouchButtonsFlipYAndReleaseWhereTheirFingerLifts () {
 		Scene("Level1_TLC");
 		var ic = Get<InputControl>();
 		Touch(1150, 550);
 		Assert.False(ic.fireHold);
 		Touch(1150, 170);
 		Touch(700, 300, TouchPhase.Began, 1);
+		Assert.True(ic.fireHold);
+		Touch(700, 300, TouchPhase.Ended, 0);
 		Assert.False(ic.fireHold);
+		Touch(1050, 620, TouchPhase.Began, 2);
+		Touch(700, 300, TouchPhase.Ended, 2);
+		Assert.False(ic.sprintHold);
 	}
 
 	[Fact]
