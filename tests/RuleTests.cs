@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// The rules and branches that the jobs rest on.
+// The rules and branches that the game's features rest on.
 public class RuleTests : Play
 {
 	[Theory]

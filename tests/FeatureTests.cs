@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// One test a job of ../shared/jobs.md, through the host's scenes and the stand-in's frames.
-public class JobTests : Play
+// One test for each thing the game does, through the host's scenes and the stand-in's frames.
+public class FeatureTests : Play
 {
 	static menu Menu () { Scene("MainMenu 1"); return Get<menu>(); }
 
@@ -11,7 +11,7 @@ public class JobTests : Play
 	static void Level (string scene) { PlayerPrefs.SetString("AdsFree", "False"); Scene(scene); }
 
 	[Fact]
-	public void M1_firstStartSavesDefaultsAndShowsTheMenu () {
+	public void FirstStartSavesDefaultsAndShowsTheMenu () {
 		Menu();
 		Assert.Equal("False", Pref("AdsFree"));
 		Assert.Equal(0, PlayerPrefs.GetInt("TotalCash"));
@@ -25,7 +25,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void M2_toggleSoundAndMusicSaveAndSwapIcons () {
+	public void ToggleSoundAndMusicSaveAndSwapIcons () {
 		var m = Menu();
 		var click = Obj("Menu").GetComponent<AudioSource>();
 		m.ToggleMusic();
@@ -40,7 +40,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void M3_settingsOpenWithMatchingIconsAndStoreOnlyClosesThem () {
+	public void SettingsOpenWithMatchingIconsAndStoreOnlyClosesThem () {
 		var m = Menu();
 		m.ToggleMusic();
 		m.settingsClicked();
@@ -55,7 +55,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void M4_infoOpensAndBackOrEscapeClosesIt () {
+	public void InfoOpensAndBackOrEscapeClosesIt () {
 		var m = Menu();
 		m.InfoClicked();
 		Assert.True(On("informationCanvas") && !On("NormalCanvas"));
@@ -67,7 +67,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void M5_escapeOpensAndClosesTheExitDialogue () {
+	public void EscapeOpensAndClosesTheExitDialogue () {
 		var m = Menu();
 		Key(KeyCode.Escape);
 		Assert.True(On("exitDialogueCanvas") && !On("NormalCanvas"));
@@ -82,7 +82,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void M6_playShowsOneInterstitialARunAndLoadsLevel1 () {
+	public void PlayShowsOneInterstitialARunAndLoadsLevel1 () {
 		Menu().PlayClicked();
 		Assert.Equal(1, SelectionLevel.imageCount);
 		Frames(1);
@@ -92,7 +92,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void M7_storeFadesAndOpensTheMapASecondLater () {
+	public void StoreFadesAndOpensTheMapASecondLater () {
 		Menu().StoreBtnClicked();
 		Assert.True(On("FadeInGO"));
 		Frames(59);
@@ -102,7 +102,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void M8_shareAndMoreAppsOpenTheStore () {
+	public void ShareAndMoreAppsOpenTheStore () {
 		var m = Menu();
 		m.ShareClicked();
 		Assert.Contains("ShareURL ", log.ToString());
@@ -112,7 +112,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void L1_clearedLevelsShowTheirUnlockedImages () {
+	public void ClearedLevelsShowTheirUnlockedImages () {
 		PlayerPrefs.SetString("level1Clear", "true");
 		PlayerPrefs.SetString("level4Clear", "true");
 		Host.Load("LevelSelectionMapNew");
@@ -121,7 +121,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void L2_levelGlowBlinksEveryThreeQuarterSeconds () {
+	public void LevelGlowBlinksEveryThreeQuarterSeconds () {
 		Host.Load("LevelSelectionMapNew");
 		var image = GameObject.Find("LevelGlow").GetComponent<Image>();
 		Frames(45);
@@ -133,7 +133,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void G1_hudShowsHealthAndAmmo () {
+	public void HudShowsHealthAndAmmo () {
 		Scene("Level1_TLC");
 		Get<FPSPlayer>().hitPoints = 250;
 		var weapons = Get<PlayerWeapons>();
@@ -147,7 +147,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void G2_escapePausesAndPauseToggleResumes () {
+	public void EscapePausesAndPauseToggleResumes () {
 		Level("Level1_TLC");
 		Key(KeyCode.Escape);
 		Assert.True(On("pausedPanel") && !On("GamePlayBtnPanel") && !On("joystickGO") && GameController.isPause);
@@ -157,7 +157,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void G3_deathShowsTheFailedPanelSixSecondsLater () {
+	public void DeathShowsTheFailedPanelSixSecondsLater () {
 		Level("Level1_TLC");
 		Damage(1000);
 		Frames(1);
@@ -171,7 +171,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void G4_level1ClearsWithTheRefugeesAtTheGoal () {
+	public void Level1ClearsWithTheRefugeesAtTheGoal () {
 		Level("Level1_TLC");
 		OpenPrisonerDoor.RefugeesFree = true;
 		Obj("Player").transform.position = new Vector3(0, 0, 96);
@@ -185,7 +185,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void G5_level2KeyAndBriefcase () {
+	public void Level2KeyAndBriefcase () {
 		Scene("Level2_TLC");
 		GameController_TLC2.isKeyCollectedL2 = true;
 		Frames(1);
@@ -198,7 +198,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void G6_level3BombTimerCountsDownAndTheGoalStopsIt () {
+	public void Level3BombTimerCountsDownAndTheGoalStopsIt () {
 		Scene("Level3_TLC");
 		Assert.Equal("00:10", Text("BombTimer"));
 		Seconds(1);
@@ -213,7 +213,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void G7_levels4And5CompleteAtTheGoal () {
+	public void Levels4And5CompleteAtTheGoal () {
 		Scene("Level4_TLC");
 		Obj("Player").transform.position = new Vector3(0, 0, 99);
 		Frames(1);
@@ -228,7 +228,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void G8_restartMainMenuAndTheNextLevelChain () {
+	public void RestartMainMenuAndTheNextLevelChain () {
 		Scene("Level2_TLC");
 		var first = Get<GameController_TLC2>();
 		Key(KeyCode.Escape);
@@ -252,7 +252,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void G9_smallButtonsRewardedVideoAndTimedObjects () {
+	public void SmallButtonsRewardedVideoAndTimedObjects () {
 		Scene("Level3_TLC");
 		var gc = Get<GameController_TLC2>();
 		gc.SitClicked();
@@ -281,7 +281,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void N1_areaClearedThenTheExitClearsTheMission () {
+	public void AreaClearedThenTheExitClearsTheMission () {
 		PlayerPrefs.SetString("SoundOn", "True");
 		Mission("Level_TLC_2", 3);
 		MissionManager.enemyKillCounter = 2;
@@ -299,7 +299,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void N2_missionPauseDeathRestartAndEscapeFromTheClearedPanel () {
+	public void MissionPauseDeathRestartAndEscapeFromTheClearedPanel () {
 		Mission("Level_TLC_1", 1);
 		Key(KeyCode.Escape);
 		Assert.True(On("pausedPanel") && Time.timeScale == 0 && GameController.isPause);
@@ -331,7 +331,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void N3_nextLevelLoadsOnceAndLevelButtonsLoadTheirScenes () {
+	public void NextLevelLoadsOnceAndLevelButtonsLoadTheirScenes () {
 		PlayerPrefs.SetString("SoundOn", "True");
 		var mm = Mission("Level_TLC_1", 1);
 		mm.NextClicked();
@@ -359,7 +359,7 @@ public class JobTests : Play
 	static InputControl Controls () { Scene("Level1_TLC"); return Get<InputControl>(); }
 
 	[Fact]
-	public void C1_touchButtonsSetTheirFlagsAndAreDrawn () {
+	public void TouchButtonsSetTheirFlagsAndAreDrawn () {
 		var ic = Controls();
 		Assert.True(Drawn("fireTex") && Drawn("zoomTex") && Drawn("switchTex") && Drawn("runTex") && Drawn("standCTex") && !Drawn("pickTex"));
 		Touch(1150, 170);
@@ -376,7 +376,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void C2_aFingerMovingInTheLookAreaLooks () {
+	public void AFingerMovingInTheLookAreaLooks () {
 		var ic = Controls();
 		InputControl.PlayWithTouchControls = true;
 		Touch(900, 300, TouchPhase.Began);
@@ -386,7 +386,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void C3_gamepadAxesAndButtonsDriveTheControls () {
+	public void GamepadAxesAndButtonsDriveTheControls () {
 		var ic = Controls();
 		InputControl.PlayWithGamepad = true;
 		PlayerPrefs.SetFloat("PlayerSensitivity", 2);
@@ -409,7 +409,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void C4_lockControlsZeroesMoveAndLook () {
+	public void LockControlsZeroesMoveAndLook () {
 		var ic = Controls();
 		InputControl.PlayWithGamepad = true;
 		Engine.axes["Horizontal"] = 1;
@@ -421,7 +421,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void C5_touchModeShowsTheButtonsAndTheJoystick () {
+	public void TouchModeShowsTheButtonsAndTheJoystick () {
 		var ic = Controls();
 		ic.SM_GO.enabled = false;
 		InputControl.PlayWithTouchControls = true;
@@ -431,7 +431,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void O1_tutorialStepsFreezeTimeUntilTheirAreaIsTouched () {
+	public void TutorialStepsFreezeTimeUntilTheirAreaIsTouched () {
 		Scene("Level1_TLC");
 		Host.Spawn("Help", typeof(GamePlayHelp));
 		Seconds(2.1f);
@@ -454,7 +454,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void O2_holdingAnArrowSlidesToItsTarget () {
+	public void HoldingAnArrowSlidesToItsTarget () {
 		Scene("Level1_TLC");
 		PlayerPrefs.SetString("SoundOn", "True");
 		var mover = Host.Spawn("Mover", typeof(movment));
@@ -471,7 +471,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void O3_vehicleDrivesToAPatrolPointAndStops () {
+	public void VehicleDrivesToAPatrolPointAndStops () {
 		var car = Host.Spawn("Car", typeof(VehiclesAi), typeof(NavMeshAgent));
 		for (int i = 0; i < 4; i++) Obj("AllDestinations" + i).transform.position = new Vector3(0, 0, 6);
 		Seconds(1);
@@ -487,7 +487,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void O4_calibrationSubtractsTheStoredTilt () {
+	public void CalibrationSubtractsTheStoredTilt () {
 		Host.Spawn("Calibrator", typeof(AccelerometerCalibrator));
 		Frames(1);
 		Engine.acceleration = new Vector3(0.1f, -0.5f, 0);
@@ -499,7 +499,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void O5_weaponGuiSwapsDisplaysAndSetsTheAttackDistance () {
+	public void WeaponGuiSwapsDisplaysAndSetsTheAttackDistance () {
 		Scene("Level1_TLC");
 		var weapon = Host.Spawn("Sniper", typeof(WeaponGUIactivator));
 		weapon.GetComponent<WeaponGUIactivator>().myAttackDist = 40;
@@ -511,7 +511,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void O6_theMoverWithinThreeEndsTheGame () {
+	public void TheMoverWithinThreeEndsTheGame () {
 		Host.Spawn("Goal", typeof(WithoutFireGameOver));
 		Frames(1);
 		Assert.False(GameController.isGameOver);
@@ -521,7 +521,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void O7_firstFireStartsTheDecreaserThenRemovesTheStarter () {
+	public void FirstFireStartsTheDecreaserThenRemovesTheStarter () {
 		Host.Spawn("Starter", typeof(startDecreasingHealth));
 		Frames(1);
 		Assert.False(On("decreaser"));
@@ -534,7 +534,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void O8_velocityIsKeptNormalizedAndOffFreezesBriefly () {
+	public void VelocityIsKeptNormalizedAndOffFreezesBriefly () {
 		var body = Host.Spawn("Body", typeof(Rigidbody), typeof(velocityMinimizer));
 		var rigidbody = body.GetComponent<Rigidbody>();
 		rigidbody.velocity = new Vector3(3, 4, 0);
@@ -548,7 +548,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void O9ToO14_smallScripts () {
+	public void SmallScriptsDestroyCountMoveGrowPlaceAndFind () {
 		Host.Spawn("Cleaner", typeof(deleteFakeEnemy));
 		var score = Host.Spawn("Score", typeof(deleteme)).GetComponent<deleteme>();
 		var forward = Host.Spawn("Forward", typeof(hfhhf));
